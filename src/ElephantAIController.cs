@@ -172,7 +172,6 @@ public class ElephantAIController : TroopAIController {
 
     public void StopCrouch()
     {
-        var t = (ElephantController)troop;
-        t.EnableCrouch(false);
+        ele.EnableCrouch(false);
     }
 }
